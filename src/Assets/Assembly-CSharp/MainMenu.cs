@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class MainMenu : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+
+		// Play
+		iTween.ScaleTo(GameObject.Find("Play"), iTween.Hash("Scale", new Vector3(1.2f, 1.2f,0), "time", 0.5f, "easetype", iTween.EaseType.spring,
+		                                                       "looptype", iTween.LoopType.pingPong));
+
+		// More
+		iTween.ScaleTo(GameObject.Find("More"), iTween.Hash("Scale", new Vector3(0.8f, 0.8f,0), "time", 0.5f, "easetype", iTween.EaseType.linear,
+		                                                    "looptype", iTween.LoopType.pingPong));
+
+
+		if(!GameObject.Find("MainSound").GetComponent<AudioSource>().isPlaying) {
+		
+			GameObject.Find("MainSound").GetComponent<AudioSource>().Play();
+		}
+
+		GameObject.Find("Particle System").GetComponent<Renderer>().sortingOrder = 12;
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (GameManager.Instance.b_Plan) {
+						int xposition = Random.Range(3, 8);
+						int yposition = Random.Range(5, 8);
+
+						Vector3 temp = new Vector3 (xposition, yposition, 0);
+			GameObject.Find("Plan").transform.position = Vector3.Lerp(GameObject.Find("Plan").transform.position, temp, Time.deltaTime * 0.5f);
+
+						if (GameObject.Find("Plan").transform.position == temp) {
+								Debug.Log ("update work perfeect");
+								GameManager.Instance.b_Plan = false;
+
+						} 
+				} 
+	}
+
+	void PlayBtn() {
+	
+		if(!GameManager.Instance.isPlayStart) {
+				Application.LoadLevel(Application.loadedLevel+1);
+				GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
+		}
+
+	}
+
+	void MoreBtn() {
+
+		if(!GameManager.Instance.isPlayStart) {
+				Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
+				GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
+	}
+	}
+}
