@@ -5,6 +5,7 @@ public class MainMenu : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
+		GameManager.Instance.b_Plan = true;
 		// Play
 		iTween.ScaleTo(GameObject.Find("Play"), iTween.Hash("Scale", new Vector3(1.2f, 1.2f,0), "time", 0.5f, "easetype", iTween.EaseType.spring,
 		                                                       "looptype", iTween.LoopType.pingPong));
