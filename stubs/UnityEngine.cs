@@ -331,6 +331,8 @@ namespace UnityEngine
             routines.Clear();
             Application.next = null;
             Cursor.visible = true;
+            Input.held = null;
+            mouseEvent = null;
         }
 
         // Loads level 0 of the given level builders and runs its first frame.
