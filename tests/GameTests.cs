@@ -45,7 +45,7 @@ public class GameTests
     public void MenuStartsThePlaneAndMusicThenMoreOpensTheStoreAndPlayLoadsTheKitchen()
     {
         Play("wait 1");
-        Assert.True(At("Plan").transform.position.y > 1);
+        Assert.True(At("Plan").position.y > 1);
         Assert.Contains("sound MainSound", output.ToString());
 
         Play("click More");
