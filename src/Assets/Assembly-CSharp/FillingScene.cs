@@ -24,7 +24,7 @@ public class FillingScene : MonoBehaviour {
 			iTween.ScaleTo(GameObject.Find("Shape3"), iTween.Hash("Scale", new Vector3(0.8f, 0.8f,0), "time", 0.5f, "easetype", iTween.EaseType.spring,
 			                                                      "looptype", iTween.LoopType.pingPong));
 
-			GameManager.Instance.i_isShapSelect = 1;
+			GameManager.Instance.i_selectedShape = 1;
 			GameObject.Find("EnterSound").GetComponent<AudioSource>().PlayDelayed(1.0f);
 			GameObject.Find("Particle System").GetComponent<Renderer>().sortingOrder = 12;
 
@@ -42,7 +42,7 @@ public class FillingScene : MonoBehaviour {
 
 		void SelectShape(int select) {
 		
-			GameManager.Instance.i_isShapSelect = select;
+			GameManager.Instance.i_selectedShape = select;
 		
 			GameObject.Find("Shape1").SetActive(false);
 			GameObject.Find("Shape2").SetActive(false);
@@ -154,7 +154,7 @@ public class FillingScene : MonoBehaviour {
 		yield return new WaitForSeconds(4f);
 
 		
-		switch (GameManager.Instance.i_isShapSelect) {
+		switch (GameManager.Instance.i_selectedShape) {
 		
 			case 1:
 

@@ -11,7 +11,7 @@ public class Decoration : MonoBehaviour {
         GameManager.Instance.b_isCookies = false;
         GameManager.Instance.b_isLiquied = false;
 
-        switch (GameManager.Instance.i_isShapSelect)
+        switch (GameManager.Instance.i_selectedShape)
         {
             case 1:
                 GameObject.Find("Chocolate").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Chocolate").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("1shape"));

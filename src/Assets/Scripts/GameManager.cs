@@ -4,7 +4,7 @@ public class GameManager
 {
    
     public bool b_Plan;
-    public int i_isShapSelect;
+    public int i_selectedShape;
     public bool b_isLiquied;
     public bool b_isCookies;
     public bool isPlayStart;
