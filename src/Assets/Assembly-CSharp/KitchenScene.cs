@@ -180,7 +180,7 @@ public class KitchenScene : MonoBehaviour {
 
 	}
 
-	void StopSpoon (tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {
+	void StopSpoon (tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip) {
 
 		iTween.Stop(GameObject.Find("Spoon"), "MoveTo");
 		GameObject.Find("Spoon").SetActive(false);

@@ -31,10 +31,10 @@ public class MainMenu : MonoBehaviour {
 						int xposition = Random.Range(3, 8);
 						int yposition = Random.Range(5, 8);
 
-						Vector3 temp = new Vector3 (xposition, yposition, 0);
-			GameObject.Find("Plan").transform.position = Vector3.Lerp(GameObject.Find("Plan").transform.position, temp, Time.deltaTime * 0.5f);
+						Vector3 target = new Vector3 (xposition, yposition, 0);
+			GameObject.Find("Plan").transform.position = Vector3.Lerp(GameObject.Find("Plan").transform.position, target, Time.deltaTime * 0.5f);
 
-						if (GameObject.Find("Plan").transform.position == temp) {
+						if (GameObject.Find("Plan").transform.position == target) {
 								Debug.Log ("update work perfeect");
 								GameManager.Instance.b_Plan = false;
 
