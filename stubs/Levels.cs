@@ -33,7 +33,7 @@ public static class Levels
         foreach (var name in names) Prop(name);
     }
 
-    // A layer that a job grows, starting at scale 0.
+    // A layer that the level grows, starting at scale 0.
     static GameObject Layer(string name)
     {
         var layer = Prop(name);
@@ -41,7 +41,7 @@ public static class Levels
         return layer;
     }
 
-    // A layer that a job reveals, starting at alpha 0.
+    // A layer that the level reveals, starting at alpha 0.
     static void Hidden(string name)
     {
         Prop(name).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: loads level 0, then takes typed commands in place of touch, one a line
-// (click NAME, drag NAME X Y, key KEY, wait SECONDS, show NAME; see shared/GAME.md).
+// (click NAME, drag NAME X Y, key KEY, wait SECONDS, show NAME).
 using System;
 using System.Globalization;
 using System.Linq;

@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The game's jobs, driven as the player drives them (shared/GAME.md numbers in brackets).
+// The game driven as the player drives it.
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
@@ -41,7 +41,7 @@ public class GameTests
         return text.Split('\n').Count(l => l.Trim() == line);
     }
 
-    [Fact] // 1, 2, 3
+    [Fact]
     public void MenuStartsThePlaneAndMusicThenMoreOpensTheStoreAndPlayLoadsTheKitchen()
     {
         Play("wait 1");
@@ -56,7 +56,7 @@ public class GameTests
         Assert.Equal(1, Application.loadedLevel);
     }
 
-    [Fact] // 4
+    [Fact]
     public void PlayButtonWigglesBetweenPlusAndMinusTwentyDegrees()
     {
         Assert.Equal(20, At("Play").eulerAngles.z, 1);
@@ -66,7 +66,7 @@ public class GameTests
         Assert.Equal(20, At("Play").eulerAngles.z, 1);
     }
 
-    [Fact] // 5
+    [Fact]
     public void SoundControllerRequestsAnAdEverySixtySecondsAndIsKeptAcrossLevels()
     {
         var sound = GameObject.Find("MainSound");
@@ -84,7 +84,7 @@ public class GameTests
         Assert.Equal(2, Count(output.ToString(), "ad: interstitial requested"));
     }
 
-    [Fact] // 6, 7
+    [Fact]
     public void KitchenPoursEachBowlInTurnStirsAndNextShowsTheAdThenLoadsFilling()
     {
         Play("wait 40", "click Play", "wait 0.1", "drag MilkJug 3 3", "wait 4");
@@ -113,7 +113,7 @@ public class GameTests
         Assert.Equal(2, Application.loadedLevel);
     }
 
-    [Fact] // 8, 9, 10, 11
+    [Fact]
     public void FillingPoursTheChosenShapeThroughTheFridgeAndNextLoadsDecoration()
     {
         Play("click Play", "click Next", "wait 2.5");
@@ -143,7 +143,7 @@ public class GameTests
         Assert.Equal(3, Application.loadedLevel);
     }
 
-    [Fact] // 12, 13, 14
+    [Fact]
     public void DecorationShowsTheChosenShapeTogglesLiquidAndCookiesAndStaysOnNext()
     {
         Play("click Play", "click Next", "wait 1.1", "click Shape3", "click Next", "wait 0.1");
@@ -167,7 +167,7 @@ public class GameTests
         Assert.Equal(3, Application.loadedLevel);
     }
 
-    [Fact] // 15
+    [Fact]
     public void EscapeGoesBackOneLevelButNotFromTheMenu()
     {
         Play("key Escape");
@@ -185,7 +185,7 @@ public class GameTests
         Assert.Contains("ad: interstitial requested", output.ToString());
     }
 
-    [Fact] // 16
+    [Fact]
     public void DraggedObjectFollowsThePointerFiresItsEventsAndHidesTheCursorWhilePressed()
     {
         Host.Reset();
